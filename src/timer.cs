@@ -28,8 +28,7 @@ public class timer : MonoBehaviour
 		seconds = guiTime % 60;
 		if (minutes == 0 && seconds == 0) {
 		}
-		// Seconds are not zero-padded.
-		timetext.text = minutes.ToString () + ":" + seconds.ToString ();
+		timetext.text = minutes.ToString () + ":" + seconds.ToString ("00");
 	}
 
 	public void IncreaseTime ()

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class VehicleParent : MonoBehaviour
+{
+	public float boost;											//boost left, the boost button follows it
+}
