@@ -370,7 +370,7 @@ public class JobTests
 		RaceScene race = RaceScene.Build ();
 		Transform warning = GameObject.Find ("Canvas").transform.GetChild (11);
 		Run (5.5f);
-		race.vehicle.transform.eulerAngles = new Vector3 (0, 270, 0);
+		race.vehicle.transform.LookAt (race.track.GetChild (3).position);
 		Run (2.3f);
 		Assert.False (warning.gameObject.activeSelf);
 		Run (0.4f);
