@@ -144,6 +144,7 @@ public class JobTests
 		for (int leg = 0; leg < 12; leg++) {
 			race.Drive (leg);
 		}
+		Run (40);
 		race.gun.ToggleGunCam ();
 		race.Drive (12);
 		Assert.Equal (new bool[12], Shown (GameObject.Find ("Canvas").transform));
@@ -151,7 +152,7 @@ public class JobTests
 		Assert.Null (race.gun.mainCam.GetComponent<CameraScript> ().target);
 		Assert.Equal ((int)Time.time, PlayerPrefs.GetInt ("totalTime"));
 		Assert.Equal ("3/3", race.lapText.text);
-		Assert.Matches ("^0:2[56]$", race.results.text);
+		Assert.Matches ("^1:0[56]$", race.results.text);
 	}
 
 	[Fact]
