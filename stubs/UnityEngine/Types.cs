@@ -57,9 +57,10 @@ namespace UnityEngine
 				if (box == null || !g.activeInHierarchy || (layerMask & 1 << g.layer) == 0) {
 					continue;
 				}
+				Vector3 centre = g.transform.position, size = g.transform.localScale;
 				float near = 0, far = maxDistance;
 				for (int i = 0; i < 3; i++) {
-					float low = g.transform.position [i] - g.transform.localScale [i] / 2, high = low + g.transform.localScale [i];
+					float low = centre [i] - size [i] / 2, high = low + size [i];
 					if (direction [i] == 0) {
 						far = origin [i] < low || origin [i] > high ? -1 : far;
 					} else {
