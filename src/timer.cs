@@ -23,7 +23,7 @@ public class timer : MonoBehaviour
 	void Update ()
 	{
 		//Timer on the RaceSceen
-		guiTime = (int)Time.timeSinceLevelLoad-4;
+		guiTime = Mathf.Max ((int)Time.timeSinceLevelLoad-4, 0);
 		minutes = guiTime / 60;
 		seconds = guiTime % 60;
 		if (minutes == 0 && seconds == 0) {
