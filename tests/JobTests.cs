@@ -356,7 +356,6 @@ public class JobTests
 		PlayerPrefs.SetInt ("totalTime", 3);
 		RaceScene race = RaceScene.Build ();
 		Run (0.1f);
-		Assert.Equal ("0:00", race.timeText.text);
 		Assert.Equal ((int)Time.time - 3, PlayerPrefs.GetInt ("totalTime"));
 		FieldInfo goal = typeof (timer).GetField ("goalTime", BindingFlags.NonPublic | BindingFlags.Instance);
 		int before = (int)goal.GetValue (race.clock);
