@@ -69,7 +69,7 @@ public class GunFire : MonoBehaviour {
 		flag1=false;
 		// The muzzle is child 1/0/0 of the vehicle, so the hierarchy order matters.
 		Transform newRocket = (Transform)Instantiate(bullet,temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(0).position,temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(0).rotation);
-		((Rigidbody)newRocket.rigidbody).velocity = 7* temp.rigidbody.velocity;
+		newRocket.rigidbody.velocity = 7* temp.rigidbody.velocity;
         newRocket.rigidbody.angularVelocity = new Vector3(0,0,0);
 		}else{
 			// Children 2 and 4 under 1/0 are the gun and the gun camera.

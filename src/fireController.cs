@@ -43,7 +43,7 @@ public class fireController : MonoBehaviour {
 	/// </summary>
 	public void fireRocket(){
 			Transform newRocket = (Transform)Instantiate(rocket,temp.transform.GetChild(0).transform.GetChild(0).position,temp.transform.GetChild(0).transform.GetChild(0).rotation);
-		((Rigidbody)newRocket.rigidbody).velocity = 7* temp.rigidbody.velocity;
+		newRocket.rigidbody.velocity = 7* temp.rigidbody.velocity;
         newRocket.rigidbody.angularVelocity = new Vector3(0,0,0);
 		rocketbutton.interactable=false;
 		StartCoroutine(enabelbutton());
