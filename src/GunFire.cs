@@ -12,11 +12,11 @@ public class GunFire : MonoBehaviour {
 	public Transform mainCam;
 	[HideInInspector]
 	public bool changeCam = true;
-	private bool assignWait,flag1=true,flag;
+	private bool assignWait,burstReady=true,triggerHeld;
 	public Button boostbutton;
-	private float fireTime,fireDelay,tempTime;
+	private float fireTime,fireDelay;
 	public float fireRate=.2f;							//fire rate
-	private GameObject temp;
+	private GameObject vehicle;
 
 	void Start(){
 		fireTime=Time.time+2;
@@ -38,9 +38,9 @@ public class GunFire : MonoBehaviour {
 		// After the 0.5 s delay the vehicle is re-read every frame, so a swapped vehicle is
 		// followed.
 		if(assignWait){
-		temp=guns[0].GetComponent<ControlScript>().newVehicle;              //get current vehicle
+		vehicle=guns[0].GetComponent<ControlScript>().newVehicle;              //get current vehicle
 		}
-		if(flag==true){
+		if(triggerHeld==true){
 		if (Time.time >nextFire&&fireButton.GetComponent<Button>().interactable){
         // Fire is only called up to fireDelay. Between fireTime and fireDelay it takes its stop
         // branch and locks the button.
@@ -50,12 +50,12 @@ public class GunFire : MonoBehaviour {
 		}
 		// While not firing, the window keeps sliding with time. Pressing at t=10 gives shots until
 		// 12 and the stop branch until 14.
-		if(flag1==true){
+		if(burstReady==true){
 		 fireTime=Time.time+2;
 		 fireDelay=Time.time+4;}
 		if(assignWait){
 			// The boost button follows the vehicle's boost.
-			if(temp.GetComponent<VehicleParent>().boost==0){
+			if(vehicle.GetComponent<VehicleParent>().boost==0){
 		boostbutton.interactable=false;}
 		else{
 		boostbutton.interactable=true;
@@ -66,40 +66,40 @@ public class GunFire : MonoBehaviour {
 	void Fire(){
 		if(Time.time<fireTime){											//fire bullet in fireTime
 		nextFire=Time.time + fireRate;
-		flag1=false;
+		burstReady=false;
 		// The muzzle is child 1/0/0 of the vehicle, so the hierarchy order matters.
-		Transform newRocket = (Transform)Instantiate(bullet,temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(0).position,temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(0).rotation);
-		newRocket.rigidbody.velocity = 7* temp.rigidbody.velocity;
-        newRocket.rigidbody.angularVelocity = new Vector3(0,0,0);
+		Transform newBullet = (Transform)Instantiate(bullet,vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(0).position,vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(0).rotation);
+		newBullet.rigidbody.velocity = 7* vehicle.rigidbody.velocity;
+        newBullet.rigidbody.angularVelocity = new Vector3(0,0,0);
 		}else{
 			// Children 2 and 4 under 1/0 are the gun and the gun camera.
-			temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(2).animation.Stop();				//disabel gun
-			temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).animation.Stop();				//disable camera
+			vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(2).animation.Stop();				//disabel gun
+			vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).animation.Stop();				//disable camera
 			audio.Stop();	
 		StartCoroutine(wait());
 		fireButton.GetComponent<Button>().interactable=false;
 		}
 	}
 	/// <summary>
-	/// This needs temp, which is set only 0.5 s after Start.
+	/// This needs vehicle, which is set only 0.5 s after Start.
 	/// </summary>
 	public void PointerDown(){
 		if(fireButton.GetComponent<Button>().interactable==true){
 			audio.Play();
-		temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(2).animation.Play();				//enable gun
-		temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).animation.Play();				//enable camera
+		vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(2).animation.Play();				//enable gun
+		vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).animation.Play();				//enable camera
 		}
-		flag=true;
+		triggerHeld=true;
 	}
 	
 	public void ToggleGunCam(){														//switch to gun camera
 		if(changeCam==true){
 		changeCam=false;
 		mainCam.gameObject.SetActive(false);
-		temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).gameObject.SetActive(true);
+		vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).gameObject.SetActive(true);
 		}else{
 		changeCam=true;
-			temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).gameObject.SetActive(false);
+			vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).gameObject.SetActive(false);
 		mainCam.gameObject.SetActive(true);
 		}
 	}
@@ -109,17 +109,17 @@ public class GunFire : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Setting flag1 restarts the sliding window for the next burst.
+	/// Setting burstReady restarts the sliding window for the next burst.
 	/// </summary>
 	public void PointerUp(){
-		flag=false;
-		flag1=true;
+		triggerHeld=false;
+		burstReady=true;
 		audio.Stop();
-		temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(2).animation.Stop();					//disable gun
-		temp.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).animation.Stop();					//disable gun amera
+		vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(2).animation.Stop();					//disable gun
+		vehicle.transform.GetChild(1).transform.GetChild(0).transform.GetChild(4).animation.Stop();					//disable gun amera
 	}
 	IEnumerator waitt(){
 		yield return new WaitForSeconds(.5f);
-		temp=guns[0].GetComponent<ControlScript>().newVehicle;
+		vehicle=guns[0].GetComponent<ControlScript>().newVehicle;
 	}
 }
