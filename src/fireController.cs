@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class fireController : MonoBehaviour {
 	public Transform rocket,target,spawnPoint;
-	private GameObject temp;
+	private GameObject vehicle;
 	private bool assignWait;
 	public Button rocketbutton;
 	// Use this for initialization
@@ -25,11 +25,11 @@ public class fireController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// For 10 s after Assign, the vehicle is re-read every frame, registered with RespawnPlayer
-		// and tagged Player. After that temp stays fixed.
+		// and tagged Player. After that vehicle stays fixed.
 		if(assignWait){
-			temp=target.GetComponent<ControlScript>().newVehicle;
-			spawnPoint.GetComponent<RespawnPlayer>().player=temp.transform;
-			temp.tag="Player";
+			vehicle=target.GetComponent<ControlScript>().newVehicle;
+			spawnPoint.GetComponent<RespawnPlayer>().player=vehicle.transform;
+			vehicle.tag="Player";
 		}
 	}
 	IEnumerator Resetwait(){
@@ -39,18 +39,18 @@ public class fireController : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// This needs temp, which is unset for the first 0.5 s.
+	/// This needs vehicle, which is unset for the first 0.5 s.
 	/// </summary>
 	public void fireRocket(){
-			Transform newRocket = (Transform)Instantiate(rocket,temp.transform.GetChild(0).transform.GetChild(0).position,temp.transform.GetChild(0).transform.GetChild(0).rotation);
-		newRocket.rigidbody.velocity = 7* temp.rigidbody.velocity;
+			Transform newRocket = (Transform)Instantiate(rocket,vehicle.transform.GetChild(0).transform.GetChild(0).position,vehicle.transform.GetChild(0).transform.GetChild(0).rotation);
+		newRocket.rigidbody.velocity = 7* vehicle.rigidbody.velocity;
         newRocket.rigidbody.angularVelocity = new Vector3(0,0,0);
 		rocketbutton.interactable=false;
 		StartCoroutine(enabelbutton());
 	}
 	IEnumerator wait(){
 		yield return new WaitForSeconds(.5f);
-		temp=target.GetComponent<ControlScript>().newVehicle;
+		vehicle=target.GetComponent<ControlScript>().newVehicle;
 	}
 	IEnumerator enabelbutton(){
 		yield return new WaitForSeconds(10);
