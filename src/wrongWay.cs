@@ -3,22 +3,22 @@ using System.Collections;
 
 public class wrongWay : MonoBehaviour {
 	private RaycastHit hit;
-	private Transform tempCanvas,curentWayPoint;
-	private bool w8;
+	private Transform canvas,curentWayPoint;
+	private bool waited;
 	// Use this for initialization
 	void Start () {
-		tempCanvas=GameObject.Find("Canvas").transform;
+		canvas=GameObject.Find("Canvas").transform;
 		StartCoroutine(Wait());
 	}
 	IEnumerator Wait(){
 		yield return new WaitForSeconds(5);
-		w8=true;
+		waited=true;
 	}
 	
 	// Update is called once per frame
 	void LateUpdate () {
 		// Waits 5 s so Waypoints has set temp.
-		if(w8){
+		if(waited){
 			curentWayPoint=GetComponent<Waypoints>().temp;
 		//draw a barier in front of cars if they go wrong way
 		if(Physics.Raycast(transform.position,transform.forward,out hit,Mathf.Infinity,1<<11)){
@@ -37,9 +37,9 @@ public class wrongWay : MonoBehaviour {
 		}
 	}
 	void Wrong(){
-		tempCanvas.GetChild(11).gameObject.SetActive(true);
+		canvas.GetChild(11).gameObject.SetActive(true);
 	}
 	void UnWrong(){
-		tempCanvas.GetChild(11).gameObject.SetActive(false);
+		canvas.GetChild(11).gameObject.SetActive(false);
 	}
 }
